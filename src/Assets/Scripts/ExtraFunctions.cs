@@ -1,4 +1,5 @@
 using UnityEngine;
+using q = PowerUpDemo123Fixed;
 
 public class ExtraFunctions : MonoBehaviour {
 

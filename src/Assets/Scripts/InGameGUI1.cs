@@ -434,7 +434,7 @@ public class InGameGUI1 : MonoBehaviour
 			}
 			else
 			{
-				if (Application.loadedLevel == 70)
+				if (Application.loadedLevel == 60)
 				{
 					if (boughtChapter[1] == 1)
 					{

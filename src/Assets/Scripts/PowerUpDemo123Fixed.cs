@@ -133,8 +133,8 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		offerShown = false;
 		offerWWW = new WWW("http://ads.example/marketing/lolo.php");
 		
-		onceFB = PlayerPrefs.GetInt("OnceFB");
-		onceTW = PlayerPrefs.GetInt("OnceTW");
+		onceFB = PlayerPrefs.GetInt("onceFB");
+		onceTW = PlayerPrefs.GetInt("onceTW");
 		x = "";
 
 		GetSizes();
@@ -2584,7 +2584,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 	public virtual void CheckOffer()
 	{
 		int differentOffers=0;
-		
+		Global.offer=1;
 		for(int j=0;j<Global.offerArray.Length;j++)
 			if(Global.offerArray[j] != "a")
 			if(offerId != Global.offerArray[j])
