@@ -11,7 +11,9 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		Scenes.Register();
-		Host.Load(args.Length > 0 ? args[0] : "mainMenu");
+		// A build boots into scene 0, the main menu; another scene is opened from there.
+		Host.Load("mainMenu");
+		if (args.Length > 0 && args[0] != "mainMenu") Host.Load(args[0]);
 		string line;
 		while (!Host.Quitting && (line = Console.ReadLine()) != null)
 		{

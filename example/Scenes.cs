@@ -119,7 +119,7 @@ public static class Scenes
 	// The track grows with the level number: late levels run out of energy.
 	static void Level(int level)
 	{
-		float length = 70 + 5 * level;
+		float length = 70 + 6 * level;
 		Box(Obj("Ground", "shadow", 0, -0.5f, length / 2), 6, 1, length + 40, false);
 
 		GameObject player = Box(Obj("Player", "Player", 0, 0.5f, 0), 1, 1, 1, false);

@@ -47,7 +47,7 @@ namespace UnityEngine
 	// One recorded GUI call.
 	public class GUIItem
 	{
-		public string kind, text, image, style;
+		public string kind, text, image, style, background;
 		public Rect? rect;
 		public bool enabled;
 		public Color color;
@@ -55,7 +55,7 @@ namespace UnityEngine
 		// A button's label: its text (or the text's first line), else its image's name, else its style's name.
 		public bool Answers(string label)
 		{
-			if (text != "") return text == label || text.Split('\n')[0] == label;
+			if (text != "") return text.Trim() == label || text.Split('\n')[0] == label;
 			return image != null ? image == label : style == label;
 		}
 
@@ -64,6 +64,7 @@ namespace UnityEngine
 			string s = kind + " \"" + text.Replace("\n", " | ") + "\"";
 			if (image != null) s += " image=" + image;
 			if (!string.IsNullOrEmpty(style)) s += " style=" + style;
+			if (background != null) s += " background=" + background;
 			if (rect != null)
 				s += string.Format(CultureInfo.InvariantCulture, " at {0:0},{1:0} {2:0}x{3:0}", rect.Value.x, rect.Value.y, rect.Value.width, rect.Value.height);
 			if (!enabled) s += " (disabled)";
@@ -91,6 +92,7 @@ namespace UnityEngine
 			item.text = text ?? "";
 			item.image = image == null ? null : image.name;
 			item.style = style == null ? null : style.name;
+			item.background = style == null || style.normal.background == null ? null : style.normal.background.name;
 			item.enabled = enabled;
 			item.color = color;
 			return Host.Record(item);
