@@ -13,7 +13,12 @@ namespace UnityEngine
 		public static int levelCount { get { return Host.scenes.Count; } }
 		public static bool isEditor { get { return false; } }
 		public static void LoadLevel(int index) { Host.pendingLevel = index; }
-		public static void LoadLevel(string name) { LoadLevel(Host.scenes.FindIndex(s => s.Key == name)); }
+		public static void LoadLevel(string name)
+		{
+			int index = Host.scenes.FindIndex(s => s.Key == name);
+			if (index < 0) Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been added to the build settings.");
+			else LoadLevel(index);
+		}
 		public static void OpenURL(string url) { Host.Print("OpenURL " + url); }
 		public static void Quit() { Host.Print("Application.Quit"); Host.quit = true; }
 	}
