@@ -40,7 +40,13 @@ namespace UnityEngine
 			lastPrinted = line;
 		}
 
-		public static void Load(string scene) { Application.LoadLevel(scene); Frame(); }
+		// Opens a scene as a new run (after Application.Quit too).
+		public static void Load(string scene)
+		{
+			quit = false;
+			Application.LoadLevel(scene);
+			Frame();
+		}
 
 		public static void Run(float seconds)
 		{
