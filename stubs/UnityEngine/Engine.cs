@@ -95,7 +95,6 @@ namespace UnityEngine
 		internal static string root { get { return Environment.GetEnvironmentVariable("WWW_ROOT"); } }
 		public string text = "";
 		public Texture2D texture;
-		public bool isDone { get { return true; } }
 
 		public WWW(string url)
 		{

@@ -94,8 +94,11 @@ namespace UnityEngine
 			frame.Add(item);
 			if (item.kind != "Button" || !item.enabled) return false;
 			bool hit = pressLabel != null ? item.Answers(pressLabel) : pressPoint != null && item.rect != null && item.rect.Value.Contains(pressPoint.Value);
-			if (hit) pressLabel = null;
-			if (hit) pressPoint = null;
+			if (hit)
+			{
+				pressLabel = null;
+				pressPoint = null;
+			}
 			return hit;
 		}
 

@@ -35,7 +35,6 @@ namespace UnityEngine
 	{
 		public Vector3 eulerAngles;
 		public static Quaternion Euler(float x, float y, float z) { Quaternion q; q.eulerAngles = new Vector3(x % 360, y % 360, z % 360); return q; }
-		public static Quaternion identity { get { return Euler(0, 0, 0); } }
 	}
 
 	public struct Color
@@ -59,7 +58,6 @@ namespace UnityEngine
 	{
 		public Vector3 center, extents;
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size / 2; }
-		public Vector3 size { get { return extents * 2; } }
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
 		public bool Contains(Vector3 p) { return Intersects(new Bounds(p, Vector3.zero)); }
@@ -89,6 +87,5 @@ namespace UnityEngine
 	{
 		static System.Random source = new System.Random(1);
 		public static int Range(int min, int max) { return min >= max ? min : source.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)source.NextDouble() * (max - min); }
 	}
 }

@@ -45,7 +45,6 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component>();
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;

@@ -14,13 +14,11 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public bool useGravity = true;
 	}
 
 	public struct RaycastHit
 	{
 		public Vector3 point;
-		public float distance;
 		public Collider collider;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
@@ -59,7 +57,6 @@ namespace UnityEngine
 				if (near > far) continue;
 				nearest = near;
 				hit.collider = c;
-				hit.distance = near;
 				hit.point = origin + direction * near;
 			}
 			return hit.collider != null;
@@ -84,7 +81,7 @@ namespace UnityEngine
 			{
 				Rigidbody body = o.active && !o.destroyed ? o.rigidbody : null;
 				if (body == null) continue;
-				if (body.useGravity) body.velocity = body.velocity + gravity * dt;
+				body.velocity = body.velocity + gravity * dt;
 				Collider own = o.collider;
 				float before = own == null ? 0 : own.bounds.min.y;
 				o.transform.position = o.transform.position + body.velocity * dt;
