@@ -1,4 +1,4 @@
-// Starts the game on the engine stand-in: opens a scene (default mainMenu), reads the player's
+// Starts the game on the engine stand-in: boots into mainMenu (then timeTrack, if asked), reads the player's
 // commands from standard input and prints the screen. See README.md for the commands.
 using System;
 using System.Globalization;
@@ -11,9 +11,12 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		Scenes.Register();
-		// A build boots into scene 0, the main menu; another scene is opened from there.
+		// A build boots into scene 0, the main menu. Levels open only from the menu, through the game's
+		// own locks; timeTrack is the one scene no menu reaches.
 		Host.Load("mainMenu");
-		if (args.Length > 0 && args[0] != "mainMenu") Host.Load(args[0]);
+		if (args.Length > 0 && args[0] == "timeTrack") Host.Load(args[0]);
+		else if (args.Length > 0 && args[0] != "mainMenu")
+			Console.WriteLine(args[0] + " is not opened from the start: levels open from the menu, once the player has opened them. Staying on the main menu.");
 		string line;
 		while (!Host.Quitting && (line = Console.ReadLine()) != null)
 		{
@@ -46,6 +49,10 @@ public static class Program
 			Application.loadedLevelName, Time.timeSinceLevelLoad, Time.timeScale));
 		GameObject player = GameObject.FindGameObjectWithTag("Player");
 		if (player != null) Console.WriteLine("Player at " + player.transform.position);
+		if (Camera.main != null) Console.WriteLine("Camera at " + Camera.main.transform.position);
+		GameObject shadow = GameObject.FindGameObjectWithTag("umbra");
+		if (shadow != null) Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "Shadow at {0}  alpha {1}",
+			shadow.transform.position, shadow.renderer.material.color.a));
 		foreach (GUIItem item in Host.LastFrame) Console.WriteLine("  " + item);
 	}
 }

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -18,6 +20,26 @@ public class MenuTests : Game
 		foreach (string b in new[] { "START", "SETTINGS", "STORE", "QUIT" }) Assert.True(Item(b).enabled, b);
 		Assert.Equal(Speed.MED_SPEED, PlayerPrefs.GetInt("Dificulty Level"));
 		Assert.Contains("Playtomic: metric Normal", log);
+	}
+
+	// The start boots into the menu and opens no level past its lock; show prints the camera and the shadow.
+	[Fact]
+	public void TheStartOpensLevelsOnlyThroughTheMenu()
+	{
+		TextWriter console = Console.Out;
+		StringWriter screen = new StringWriter();
+		Console.SetOut(screen);
+		try
+		{
+			Console.SetIn(new StringReader("show\n"));
+			Program.Main(new[] { "Level80" });
+			Assert.Equal("mainMenu", Application.loadedLevelName);
+			Assert.Contains("Level80 is not opened from the start", screen.ToString());
+			Console.SetIn(new StringReader("click START\nclick Chapter 1\nclick 1\nwait 5\nshow\n"));
+			Program.Main(new string[0]);
+			Assert.Contains("Camera at (0.00, 3.50, 12.92)\nShadow at (0.00, 0.05, 18.92)  alpha 0.5", screen.ToString().Replace("\r", ""));
+		}
+		finally { Console.SetOut(console); }
 	}
 
 	[Fact]
