@@ -22,22 +22,29 @@ public static class Program
 		{
 			string[] words = line.Split('#')[0].Trim().Split(' ', 2);
 			string arg = words.Length > 1 ? words[1].Trim() : "";
-			switch (words[0])
+			try
 			{
-				case "": break;
-				case "click": if (!Host.Click(arg)) Console.WriteLine("No button \"" + arg + "\" took the click"); break;
-				case "press":
-					string[] xy = arg.Split(' ');
-					if (!Host.Press(Number(xy[0]), Number(xy[1]))) Console.WriteLine("No button at " + arg);
-					break;
-				case "touch": Host.Touch(arg == "" ? 0 : Number(arg)); break;
-				case "tilt": Input.acceleration = new Vector3(0, Number(arg), 0); break;
-				case "swipe": Host.Swipe(Number(arg)); break;
-				case "key": Host.Key(arg); break;
-				case "background": Host.Background(); break;
-				case "wait": Host.Run(Number(arg)); break;
-				case "show": Show(); break;
-				default: Console.WriteLine("Unknown command " + words[0]); break;
+				switch (words[0])
+				{
+					case "": break;
+					case "click": if (!Host.Click(arg)) Console.WriteLine("No button \"" + arg + "\" took the click"); break;
+					case "press":
+						string[] xy = arg.Split(' ');
+						if (!Host.Press(Number(xy[0]), Number(xy[1]))) Console.WriteLine("No button at " + arg);
+						break;
+					case "touch": Host.Touch(arg == "" ? 0 : Number(arg)); break;
+					case "tilt": Input.acceleration = new Vector3(0, Number(arg), 0); break;
+					case "swipe": Host.Swipe(Number(arg)); break;
+					case "key": Host.Key(arg); break;
+					case "background": Host.Background(); break;
+					case "wait": Host.Run(Number(arg)); break;
+					case "show": Show(); break;
+					default: Console.WriteLine("Unknown command " + words[0]); break;
+				}
+			}
+			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+			{
+				Console.WriteLine("Bad command \"" + line + "\": " + words[0] + (words[0] == "press" ? " takes X and Y" : " takes a number"));
 			}
 		}
 		return 0;

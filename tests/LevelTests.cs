@@ -180,6 +180,7 @@ public class LevelTests : Game
 		Until(() => Global.win, 15);
 		Host.Frame();
 		Assert.True(Shows("LEVEL 1 COMPLETED"));
+		Assert.DoesNotContain(log, l => l.Contains("Can't add component"));
 	}
 
 	[Fact]
@@ -227,5 +228,9 @@ public class LevelTests : Game
 		Host.Run(0.4f);
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(Shows("Time Cramp"));
+		// a second press gets its own two seconds
+		Host.Click("Time Cramp");
+		Host.Run(1);
+		Assert.Equal(0.5f, Time.timeScale);
 	}
 }

@@ -308,6 +308,8 @@ public class MenuTests : Game
 		Assert.Equal("www1", Global.offerArray[0]);
 		Assert.True(Item("START").enabled);
 
+		// taken, though a later stored offer differs
+		Global.offerArray[1] = "www0";
 		Global.offer = 3;
 		Menu();
 		Host.Run(1);

@@ -102,6 +102,7 @@ public class Control1 : MonoBehaviour {
 			speed = speed - 5 * Time.deltaTime;
 			if(speed < 1){
 				UnityEngine.Object.Destroy(this.rigidbody);
+				enabled = false;
 				InGameGUI1.eLose = true;
 				Global.lose = true;
 				this.audio.mute = true;
@@ -190,6 +191,7 @@ public class Control1 : MonoBehaviour {
 					rigidbody.velocity = gP;
 					if(Global.vibrate) 
 						iPhoneUtils.Vibrate();
+					break;
 				}
 			}
 		}
@@ -368,9 +370,9 @@ public class Control1 : MonoBehaviour {
 	public virtual IEnumerator Explode(){
 		if(transform.GetComponent(typeof(Rigidbody)) != null)
 			UnityEngine.Object.Destroy(this.rigidbody);
-		Instantiate(poof, transform.position, Quaternion.Euler(0, 0, 0));
+		GameObject poofInst = (GameObject) Instantiate(poof, transform.position, Quaternion.Euler(0, 0, 0));
 		if(Global.SFXVolume)
-			poof.audio.Play();
+			poofInst.audio.Play();
 		if(Global.vibrate) 
 			iPhoneUtils.Vibrate();
 		UnityEngine.Object.Destroy(ball);

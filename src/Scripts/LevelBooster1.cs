@@ -43,7 +43,8 @@ public class LevelBooster1 : MonoBehaviour {
 		if(transfer)
 		{
 			if(once){
-				Ascend();
+				if(endPoint.position.z - transform.position.z >= 10)
+					Ascend();
 				float a = Mathf.MoveTowards(transform.position.x, endPoint.position.x, 50 * Time.deltaTime);
 				Vector3 gD = transform.position;
 				gD.x = a;					

@@ -214,7 +214,7 @@ public class InGameGUI1 : MonoBehaviour
 		}
 		AdColony.OnVideoFinished = this.OnVideoFinished;
 		Object.Instantiate(mobclixED[0], mobclixED[0].transform.position, mobclixED[0].transform.rotation);
-		Object.Instantiate(mobclixED[1], mobclixED[1].transform.position, mobclixED[0].transform.rotation);
+		Object.Instantiate(mobclixED[1], mobclixED[1].transform.position, mobclixED[1].transform.rotation);
 		if (Global.owned[9] == 0 && iPhoneSettings.internetReachability == iPhoneNetworkReachability.ReachableViaWiFiNetwork)
 		{
 			MobclixAndroid.requestFullScreenAd();
@@ -727,8 +727,8 @@ public class InGameGUI1 : MonoBehaviour
 	public void GetDistance()
 	{
 		float startDistance = Global.startDistance;
-		float lastDistance = Global.distance;
 		Global.distance = (int)Mathf.Abs(finish.position.z - ball.transform.position.z);
+		float lastDistance = Global.distance;
 		distPercent = lastDistance / startDistance * 100;
 		distBarLength = distPercent / 100 * Screen.width / 1.5f;
 	}

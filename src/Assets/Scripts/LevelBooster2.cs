@@ -98,6 +98,7 @@ public class LevelBooster2 : MonoBehaviour {
 			{
 				script.enabled = true;
 				gameObject.AddComponent("Rigidbody");
+				LB = false;
 			}
 			break;
 		}

@@ -145,7 +145,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		docked = true;
 			
 		adsId=PlayerPrefs.GetString("ID");
-		if(adsId==null)
+		if(adsId=="")
 			adsId="1";
 	
 		urlAds="http://ads.example/marketing/marketing2.php?id=";
@@ -637,7 +637,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 	{
 		
 		string[] words = text.Split("$"[0]);
-		if(words!=null)
+		if(words.Length>3)
 		{
 		id = words[0];
 		btn_text = words[1];
@@ -652,7 +652,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 	{
 		var http="http://";
 		WWW www;
-		if(url.Contains(http))
+		if(url.Contains(http) || url.Contains("https://"))
 			www=new WWW(url);
 		else
 		{
@@ -680,7 +680,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		if(url!=null)
 		{
 		
-		if (!url.Contains(http))
+		if (!url.Contains(http) && !url.Contains("https://"))
 		{
 			http=http+url;
 			url=http;
@@ -689,7 +689,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		
 		}
 		else
-			ad="https://www.facebook.com/SampleGamePage";
+			url=ad="https://www.facebook.com/SampleGamePage";
 			
 		return url;
 	}
@@ -2153,10 +2153,10 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 	{
 		for(int i=0;i<6;i++)
 			if(Global.score[i]>0)
-				return true;
+				continue;
 			else
 				return false;
-		return false;
+		return true;
 	}
 	
 	public virtual void GetSizes()
@@ -2470,6 +2470,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 									else
 										if(offerId.Contains("ball"))
 										{
+											start = false;
 											shop = false;
 											shopBall = true;
 		
@@ -2537,7 +2538,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 	public virtual void GetOfferFields (string offerLink)
 	{
 		string[] words = offerLink.Split("$"[0]);
-		if(words != null)
+		if(words.Length > 6)
 		{
 			offerId = words[0];
 			offerType = words[1];
@@ -2558,7 +2559,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 	{
 		var http="http://";
 		WWW www;
-		if(url.Contains(http))
+		if(url.Contains(http) || url.Contains("https://"))
 			www=new WWW(url);
 		else
 		{
@@ -2571,7 +2572,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 	public virtual string VerifyUrl(string url)
 	{
 		var http="http://";
-		if (!url.Contains(http))
+		if (!url.Contains(http) && !url.Contains("https://"))
 		{
 			http=http+url;
 			url=http;
@@ -2593,6 +2594,9 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 				differentOffers++;
 			}
 			else
+			{
 				Global.offer=0;
+				break;
+			}
 	}
 }

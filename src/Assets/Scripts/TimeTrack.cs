@@ -14,6 +14,7 @@ public class TimeTrack : MonoBehaviour {
 		if (!stop && GUI.Button (new Rect (0, Screen.height-Screen.height/8, Screen.width/10, Screen.height/8), "Time Cramp"))
 		{
 			stop = true;
+			StartCoroutine(Recover());
 		}
 	}
 	
@@ -22,7 +23,6 @@ public class TimeTrack : MonoBehaviour {
 		if(stop)
 		{
 			Time.timeScale = .5f;
-			StartCoroutine(Recover());
 		}
 		else
 			Time.timeScale = 1;
