@@ -30,7 +30,7 @@ public static class Program
 					case "click": if (!Host.Click(arg)) Console.WriteLine("No button \"" + arg + "\" took the click"); break;
 					case "press":
 						string[] xy = arg.Split(' ');
-						if (!Host.Press(Number(xy[0]), Number(xy[1]))) Console.WriteLine("No button at " + arg);
+						if (!Host.Press(Number(xy[0]), Number(xy.Length > 1 ? xy[1] : ""))) Console.WriteLine("No button at " + arg);
 						break;
 					case "touch": Host.Touch(arg == "" ? 0 : Number(arg)); break;
 					case "tilt": Input.acceleration = new Vector3(0, Number(arg), 0); break;
@@ -42,7 +42,7 @@ public static class Program
 					default: Console.WriteLine("Unknown command " + words[0]); break;
 				}
 			}
-			catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+			catch (FormatException)
 			{
 				Console.WriteLine("Bad command \"" + line + "\": " + words[0] + (words[0] == "press" ? " takes X and Y" : " takes a number"));
 			}
