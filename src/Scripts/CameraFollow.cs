@@ -17,14 +17,14 @@ public class CameraFollow : MonoBehaviour {
 	public virtual void Update () {
 		
 		if(target == null) return;
-		Vector3 gY = transform.position;
-		gY.y = target.position.y + height;
-		transform.position = gY;
-		Vector3 gZ = transform.position;
-		gZ.z = target.position.z - distance;
-		transform.position = gZ;
-		Vector3 gX = transform.position;
-		gX.x = target.position.x;
-		transform.position = gX;
+		Vector3 pos = transform.position;
+		pos.y = target.position.y + height;
+		transform.position = pos;
+		pos = transform.position;
+		pos.z = target.position.z - distance;
+		transform.position = pos;
+		pos = transform.position;
+		pos.x = target.position.x;
+		transform.position = pos;
 	}
 }

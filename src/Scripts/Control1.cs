@@ -111,62 +111,55 @@ public class Control1 : MonoBehaviour {
 	}
 	
 	public virtual void Trambuline(){
-		float i = rigidbody.velocity.y + jumpSpeed * 6 * height;		
-		Vector3 gI = rigidbody.velocity;
-		gI.y = i;					
-		rigidbody.velocity = gI;
+		Vector3 velocity = rigidbody.velocity;
+		velocity.y = rigidbody.velocity.y + jumpSpeed * 6 * height;
+		rigidbody.velocity = velocity;
 		onceJump = false;
 		min = -29;
 	}
 
     public virtual void FixedUpdate () {
+		Vector3 velocity;
 		if(onceJump)
 			Trambuline();
 		if(this.gameObject.GetComponent(typeof(Rigidbody)) != null){			
-			float a = Mathf.Clamp (this.rigidbody.velocity.y, min, max);			
-			Vector3 gA = this.rigidbody.velocity;
-			gA.y = a;					
-			this.rigidbody.velocity = gA;
+			velocity = this.rigidbody.velocity;
+			velocity.y = Mathf.Clamp (this.rigidbody.velocity.y, min, max);
+			this.rigidbody.velocity = velocity;
 		}
 				
 		if(Application.isEditor){
 			if(Input.GetAxis("Horizontal") > 0){
 				if(rigidbody.velocity.x < 0){
-					int j = 0;
-					Vector3 gJ = rigidbody.velocity;
-					gJ.x = j;					
-					rigidbody.velocity = gJ;
+					velocity = rigidbody.velocity;
+					velocity.x = 0;
+					rigidbody.velocity = velocity;
 				}
-				int k = 4;
-				Vector3 gK = rigidbody.velocity;
-				gK.x = k;					
-				rigidbody.velocity = gK;
+				velocity = rigidbody.velocity;
+				velocity.x = 4;
+				rigidbody.velocity = velocity;
 			}
 			else if(Input.GetAxis("Horizontal") < 0){
 				if(rigidbody.velocity.x > 0){
-					int h = 0;
-					Vector3 gH = rigidbody.velocity;
-					gH.x = h;					
-					rigidbody.velocity = gH;
+					velocity = rigidbody.velocity;
+					velocity.x = 0;
+					rigidbody.velocity = velocity;
 				}
-				int l = -4;
-				Vector3 gL = rigidbody.velocity;
-				gL.x = l;					
-				rigidbody.velocity = gL;
+				velocity = rigidbody.velocity;
+				velocity.x = -4;
+				rigidbody.velocity = velocity;
 			}
 			else if(Input.GetAxis("Horizontal") == 0){
-				int m = 0;
-				Vector3 gM = rigidbody.velocity;
-				gM.x = m;					
-				rigidbody.velocity = gM;
+				velocity = rigidbody.velocity;
+				velocity.x = 0;
+				rigidbody.velocity = velocity;
 			}
 		}
 		else GetSideSpeed(Input.acceleration.x, Input.acceleration.y - Global.calibVar);
 		
-		float o = speed;
-		Vector3 gO = rigidbody.velocity;
-		gO.z = o;					
-		rigidbody.velocity = gO;
+		velocity = rigidbody.velocity;
+		velocity.z = speed;
+		rigidbody.velocity = velocity;
 		
 		if(this.transform.position.y < -2 && !IsGrounded())
 			cam.transform.parent = null;
@@ -177,18 +170,16 @@ public class Control1 : MonoBehaviour {
 		if(IsGrounded()){
 			if(Application.isEditor){
 				if(Input.GetKey("i")){
-					float n = rigidbody.velocity.y + jumpSpeed * 6;
-					Vector3 gN = rigidbody.velocity;
-					gN.y = n;					
-					rigidbody.velocity = gN;
+					velocity = rigidbody.velocity;
+					velocity.y = rigidbody.velocity.y + jumpSpeed * 6;
+					rigidbody.velocity = velocity;
 				}
 			}
 			else if(Input.touchCount > 0){
 				for(int i = 0; i < Input.touchCount; i++){
-					float p = rigidbody.velocity.y + jumpSpeed * 6;
-					Vector3 gP = rigidbody.velocity;
-					gP.y = p;					
-					rigidbody.velocity = gP;
+					velocity = rigidbody.velocity;
+					velocity.y = rigidbody.velocity.y + jumpSpeed * 6;
+					rigidbody.velocity = velocity;
 					if(Global.vibrate) 
 						iPhoneUtils.Vibrate();
 					break;
@@ -196,10 +187,9 @@ public class Control1 : MonoBehaviour {
 			}
 		}
 		else if(!onceJump){
-			float q = rigidbody.velocity.y + Physics.gravity.y * 0.06f;
-			Vector3 gQ = rigidbody.velocity;
-			gQ.y = q;					
-			rigidbody.velocity = gQ;
+			velocity = rigidbody.velocity;
+			velocity.y = rigidbody.velocity.y + Physics.gravity.y * 0.06f;
+			rigidbody.velocity = velocity;
 		}
 		
 		
@@ -213,8 +203,8 @@ public class Control1 : MonoBehaviour {
 	}
 	
 	public virtual void OnTriggerEnter(Collider col){
-		Bonus s = null;
-		int heightVar = default(int);
+		Bonus jumpBonus = null;
+		int heightVar = 0;
 		
 		if(col.transform.tag == "hit"){
 			if(shield == 0)			
@@ -226,9 +216,9 @@ public class Control1 : MonoBehaviour {
         }
 		
 		if(col.gameObject.tag == "jump"){
-			s = (Bonus) col.gameObject.GetComponent(typeof(Bonus));
-			height = s.speed;
-			heightVar = s.height;
+			jumpBonus = (Bonus) col.gameObject.GetComponent(typeof(Bonus));
+			height = jumpBonus.speed;
+			heightVar = jumpBonus.height;
 			AddBonus(col.gameObject);
 			if(heightVar != 0)
 				min = heightVar;	
@@ -289,11 +279,8 @@ public class Control1 : MonoBehaviour {
 		
 		if(bonus.name == "JumpCrack" && jumpSpeed == 4){
 			jumpSpeed = 2;
-			GameObject realBlurr = null;
-			if(this.transform.FindChild("JumpBoostEFX(Clone)") != null){
-				realBlurr = this.transform.FindChild("JumpBoostEFX(Clone)").gameObject;
-				Destroy(realBlurr);
-			}
+			if(this.transform.FindChild("JumpBoostEFX(Clone)") != null)
+				Destroy(this.transform.FindChild("JumpBoostEFX(Clone)").gameObject);
 		}
 	}
 	
@@ -311,47 +298,36 @@ public class Control1 : MonoBehaviour {
 
 	public virtual void GetSideSpeed(float x, float y){
 		float offset = 0.4f;
+		Vector3 velocity = rigidbody.velocity;
 		
 		if(y > -0.05f && y < 0.05){
-			int p = 0;
-			Vector3 gP = rigidbody.velocity;
-			gP.x = p;					
-			rigidbody.velocity = gP;
+			velocity.x = 0;
+			rigidbody.velocity = velocity;
 		}
 		else if(((y > 0.05f && y < offset/4) || (y < -0.05f && y > -offset/4)))
 		{  
-			int s = Global.sideSpeed/4 * posVarY;
-			Vector3 gS = rigidbody.velocity;
-			gS.x = s;					
-			rigidbody.velocity = gS;
+			velocity.x = Global.sideSpeed/4 * posVarY;
+			rigidbody.velocity = velocity;
 		}
 		else if(((y > offset/4 && y < offset/2) || (y < -offset/4 && y > -offset/2)))
 		{  
-			int w = Global.sideSpeed/3 * posVarY;
-			Vector3 gW = rigidbody.velocity;
-			gW.x = w;					
-			rigidbody.velocity = gW;
+			velocity.x = Global.sideSpeed/3 * posVarY;
+			rigidbody.velocity = velocity;
 		}
 		else if(((y > offset/2 && y < offset/1.5f) || (y < -offset/2 && y > -offset/1.5f)))
 		{  
-			int z = Global.sideSpeed/2 * posVarY;
-			Vector3 gZ = rigidbody.velocity;
-			gZ.x = z;					
-			rigidbody.velocity = gZ;    
+			velocity.x = Global.sideSpeed/2 * posVarY;
+			rigidbody.velocity = velocity;
 		}
 		else if(((y > offset/1.5f && y < offset) || (y < -offset/1.5f && y > -offset)))
 		{
-  			float ad = Global.sideSpeed/1.5f * posVarY;
-			Vector3 gAd = rigidbody.velocity;
-			gAd.x = ad;					
-			rigidbody.velocity = gAd;
+			velocity.x = Global.sideSpeed/1.5f * posVarY;
+			rigidbody.velocity = velocity;
 		}
 		else if(y > offset || y < -offset)
 		{  
-			int by = Global.sideSpeed * posVarY;
-			Vector3 gBy = rigidbody.velocity;
-			gBy.x = by;					
-			rigidbody.velocity = gBy;
+			velocity.x = Global.sideSpeed * posVarY;
+			rigidbody.velocity = velocity;
 		}
 
 		if(y > 0)
@@ -389,13 +365,11 @@ public class Control1 : MonoBehaviour {
 	}
 
 	public virtual void FPSUpdate(){
-		float timeDelta = Time.smoothDeltaTime;
-		fps = 1 / timeDelta;
+		fps = 1 / Time.smoothDeltaTime;
 	}
 	
 	public virtual void ShowStatNums() {
-		string h = fps.ToString("#,##0 fps");
-		GUI.Label(new Rect(0, Screen.height/2 - Screen.height/20, Screen.width/4, Screen.height/10), h);
+		GUI.Label(new Rect(0, Screen.height/2 - Screen.height/20, Screen.width/4, Screen.height/10), fps.ToString("#,##0 fps"));
 	}
 	
 	public virtual void GetHitTime() {

@@ -18,10 +18,9 @@ public class LevelBooster1 : MonoBehaviour {
 	public virtual void Start () 
 	{
 		initPos = transform.position.y;
-		float k = transform.collider.bounds.extents.y;
-		Vector3 gM = transform.position;
-		gM.y = k;					
-		transform.position = gM;
+		Vector3 pos = transform.position;
+		pos.y = transform.collider.bounds.extents.y;
+		transform.position = pos;
 		once = true;
 		transfer = false;
 		ball = transform;
@@ -45,16 +44,14 @@ public class LevelBooster1 : MonoBehaviour {
 			if(once){
 				if(endPoint.position.z - transform.position.z >= 10)
 					Ascend();
-				float a = Mathf.MoveTowards(transform.position.x, endPoint.position.x, 50 * Time.deltaTime);
-				Vector3 gD = transform.position;
-				gD.x = a;					
-				transform.position = gD;
-				float b = Mathf.MoveTowards(transform.position.z, endPoint.position.z, 50 * Time.deltaTime);
-				Vector3 gE = transform.position;
-				gE.z = b;					
-				transform.position = gE;
+				Vector3 pos = transform.position;
+				pos.x = Mathf.MoveTowards(transform.position.x, endPoint.position.x, 50 * Time.deltaTime);
+				transform.position = pos;
+				pos = transform.position;
+				pos.z = Mathf.MoveTowards(transform.position.z, endPoint.position.z, 50 * Time.deltaTime);
+				transform.position = pos;
 				if(endPoint.position.z - transform.position.z < 10)
-					DeScend();
+					Descend();
 				
 			}
 			MoveToEnd();
@@ -63,40 +60,34 @@ public class LevelBooster1 : MonoBehaviour {
 	
 	public virtual void MoveToStart(){
 		ball.Rotate(750 * Time.deltaTime, 0, 0, Space.World);
-		float c = Mathf.MoveTowards(transform.position.x, startPoint.position.x, 3 * Time.deltaTime);
-		Vector3 gH = transform.position;
-		gH.x = c;					
-		transform.position = gH;
-		float d = Mathf.MoveTowards(transform.position.z, startPoint.position.z, 5 * Time.deltaTime);
-		Vector3 gI = transform.position;
-		gI.z = d;					
-		transform.position = gI;
+		Vector3 pos = transform.position;
+		pos.x = Mathf.MoveTowards(transform.position.x, startPoint.position.x, 3 * Time.deltaTime);
+		transform.position = pos;
+		pos = transform.position;
+		pos.z = Mathf.MoveTowards(transform.position.z, startPoint.position.z, 5 * Time.deltaTime);
+		transform.position = pos;
 	}
 
 	public virtual void MoveToEnd(){
 		ball.Rotate(750 * Time.deltaTime, 0, 0, Space.World);
-		float e = Mathf.MoveTowards(transform.position.x, win.position.x, 5 * Time.deltaTime);
-		Vector3 gK = transform.position;
-		gK.x = e;					
-		transform.position = gK;
-		float f = Mathf.MoveTowards(transform.position.z, win.position.z, 5 * Time.deltaTime);
-		Vector3 gL = transform.position;
-		gL.z = f;					
-		transform.position = gL;
+		Vector3 pos = transform.position;
+		pos.x = Mathf.MoveTowards(transform.position.x, win.position.x, 5 * Time.deltaTime);
+		transform.position = pos;
+		pos = transform.position;
+		pos.z = Mathf.MoveTowards(transform.position.z, win.position.z, 5 * Time.deltaTime);
+		transform.position = pos;
 	}
 	
 	public virtual void Ascend(){
-		float g = Mathf.MoveTowards(transform.position.y, 2.5f, 5 * Time.deltaTime);
-		Vector3 gN = transform.position;
-		gN.y = g;					
-		transform.position = gN;
+		Vector3 pos = transform.position;
+		pos.y = Mathf.MoveTowards(transform.position.y, 2.5f, 5 * Time.deltaTime);
+		transform.position = pos;
 	}
 	
-	public virtual void DeScend(){
-		float h = Mathf.MoveTowards(transform.position.y, initPos, 5 * Time.deltaTime);
-		Vector3 gO = transform.position;
-		gO.y = h;					
-		transform.position = gO;
+	public virtual void Descend(){
+		Vector3 pos = transform.position;
+		pos.y = Mathf.MoveTowards(transform.position.y, initPos, 5 * Time.deltaTime);
+		transform.position = pos;
 		if(transform.position.y == initPos)
 			once = false;
 	}
