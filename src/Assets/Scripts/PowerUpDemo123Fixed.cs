@@ -84,10 +84,9 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 	private UnityScript.Lang.Array owned = new UnityScript.Lang.Array();
 	private UnityScript.Lang.Array tempScore = new UnityScript.Lang.Array();
 	private string mesaj;
-	private string productId;
 	
 	//IAP
-	string x = "";
+	string productId = "";
 	public static string prodId;
 	public static bool buy, bought;
 	
@@ -135,7 +134,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		
 		onceFB = PlayerPrefs.GetInt("onceFB");
 		onceTW = PlayerPrefs.GetInt("onceTW");
-		x = "";
+		productId = "";
 
 		GetSizes();
 		ballCurrNr = PlayerPrefs.GetInt("Ball");
@@ -196,9 +195,6 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		SetEnergyShield();
 				
 		volts = PlayerPrefs.GetInt("Volts");
-		
-		if(volts==0)
-			volts=0;
 			
 		if(Global.MVolume == true)
 			onM = "on";
@@ -256,7 +252,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 	public virtual void GetTVDimensions()
 	{
 		tvWidth=Screen.width/2;
-		tvHeight=tvWidth*((Texture)TV.normal.background).height/((Texture)TV.normal.background).width;
+		tvHeight=tvWidth*TV.normal.background.height/TV.normal.background.width;
 	}
 	
 	public virtual void OnGUI()
@@ -303,7 +299,6 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 	
 	public void Update()
 	{
-		var ok=true;
 		if(!docked)
 		{
 			posy=Mathf.MoveTowards(posy, 0, 500 * Time.deltaTime);
@@ -313,7 +308,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 	
 		if (Input.GetKeyDown("escape")) 
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			if(shopBall)
 			{
@@ -404,9 +399,8 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 	
 	public virtual void MainMenu()
 	{
-		var ok=true;
-		int fbOffers=default(int);
-		int twOffers=default(int);
+		int fbOffers=0;
+		int twOffers=0;
 		Color guiColor;
 		if(!docked || ExtraFunctions.quit || Global.offer==1)
 			GUI.enabled=false;
@@ -430,7 +424,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		GUILayout.FlexibleSpace();		
 		if(GUILayout.Button(facebook,btnSkin.customStyles[1],GUILayout.Width(Screen.width/12.5f), GUILayout.Height(btnHeight)))
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			Playtomic.Log.CustomMetric("Accesed facebook site");
 			if(onceFB==0)
@@ -455,7 +449,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		GUILayout.FlexibleSpace();
 		if(GUILayout.Button(twitter,btnSkin.customStyles[1],GUILayout.Width(Screen.width/12.5f), GUILayout.Height(btnHeight)))
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			Playtomic.Log.CustomMetric("Accesed twitter site");
 			if(onceTW==0)
@@ -505,7 +499,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		GUILayout.FlexibleSpace();
 		if(GUILayout.Button("START",GUILayout.Height(btnHeight), GUILayout.Width(Screen.width/5)))
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			start = false;
 			selectChapter = true;
@@ -519,7 +513,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		GUILayout.FlexibleSpace();
 		if(GUILayout.Button("SETTINGS",GUILayout.Height(btnHeight), GUILayout.Width(Screen.width/3.5f)))
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			start = false;
 			options = true;
@@ -531,7 +525,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		GUILayout.FlexibleSpace();
 		if(GUILayout.Button("STORE",GUILayout.Height(btnHeight), GUILayout.Width(Screen.width/4.5f)))
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			start = false;
 			shop = true;
@@ -551,7 +545,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		GUILayout.EndArea();
 		if(GUI.Button(new Rect(Screen.width - btnWidth-paddingX, Screen.height - btnHeight-paddingY, btnWidth, btnHeight),"QUIT"))
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			confirm = true;
 		}
@@ -570,7 +564,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 			GUI.color = guiColor;
 			if(GUI.Button(new Rect(Screen.width/2 - Screen.width/4 - paddingX,posy+tvHeight-tvHeight/5.5f,Screen.width/2 + paddingX*2, tvHeight/5.5f),""))
 			{
-				if(Global.SFXVolume == ok)
+				if(Global.SFXVolume == true)
 					gameObject.audio.Play();
 				Playtomic.Log.CustomMetric("TV got Clicked");
 				docked=false;
@@ -587,7 +581,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 			GUI.color = guiColor;
 			if(GUI.Button(new Rect(Screen.width/2 - tvWidth/2 - paddingX, posy+tvHeight-tvHeight/5.5f, tvWidth + paddingX*2, tvHeight/5.5f),""))
 			{
-				if(Global.SFXVolume == ok)
+				if(Global.SFXVolume == true)
 					gameObject.audio.Play();
 				docked=true;
 				once=true;
@@ -597,7 +591,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 			GUI.color = guiColor;
 			if(GUI.Button(new Rect(Screen.width/2 - tvWidth/2 - paddingX, posy, tvWidth + paddingX*2, tvHeight),"",TV))
 			{
-				if(Global.SFXVolume == ok)
+				if(Global.SFXVolume == true)
 					gameObject.audio.Play();
 				if(iPhoneSettings.internetReachability==iPhoneNetworkReachability.ReachableViaWiFiNetwork)
 					Application.OpenURL(SetAdUrl(ad));
@@ -636,7 +630,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 	public virtual void GetFields(string text)
 	{
 		
-		string[] words = text.Split("$"[0]);
+		string[] words = text.Split('$');
 		if(words.Length>3)
 		{
 		id = words[0];
@@ -705,7 +699,6 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 	
 	public virtual void SelectChapter()
 	{
-		var ok=true;
 		Color guiColor;
 		if(ExtraFunctions.OK)
 		{
@@ -733,7 +726,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		
 			if(GUILayout.Button("",chapters[0], GUILayout.Height(Screen.height/3*Global.AR), GUILayout.Width(Screen.width/3)))
 			{
-				if(Global.SFXVolume == ok)
+				if(Global.SFXVolume == true)
 					gameObject.audio.Play();
 				selectChapter = false;
 				selectLevel = true;
@@ -745,7 +738,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		
 			if(GUILayout.Button("",chapters[1], GUILayout.Height(Screen.height/3*Global.AR), GUILayout.Width(Screen.width/3)))
 			{
-				if(Global.SFXVolume == ok)
+				if(Global.SFXVolume == true)
 					gameObject.audio.Play();
 				selectChapter = false;
 				selectLevel = true;
@@ -762,7 +755,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 			chapters[2].active.background = (Texture2D)chapterUnlocked[0];
 			if(GUILayout.Button("",chapters[2], GUILayout.Height(Screen.height/3*Global.AR), GUILayout.Width(Screen.width/3)))
 			{
-				if(Global.SFXVolume == ok)
+				if(Global.SFXVolume == true)
 					gameObject.audio.Play();
 				selectChapter = false;
 				selectLevel = true;
@@ -775,7 +768,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 			chapters[2].active.background = (Texture2D)chapterLocked[0];
 			if(GUILayout.Button("",chapters[2], GUILayout.Height(Screen.height/3*Global.AR), GUILayout.Width(Screen.width/3)))
 			{
-				if(Global.SFXVolume == ok)
+				if(Global.SFXVolume == true)
 					gameObject.audio.Play();
 				if(volts>=1500)
 				{
@@ -806,7 +799,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 			chapters[3].active.background = (Texture2D)chapterUnlocked[1];
 			if(GUILayout.Button("",chapters[3], GUILayout.Height(Screen.height/3*Global.AR), GUILayout.Width(Screen.width/3)))
 			{
-				if(Global.SFXVolume == ok)
+				if(Global.SFXVolume == true)
 					gameObject.audio.Play();
 				selectChapter = false;
 				selectLevel = true;
@@ -819,7 +812,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 			chapters[3].active.background = (Texture2D)chapterLocked[1];
 			if(GUILayout.Button("",chapters[3], GUILayout.Height(Screen.height/3*Global.AR), GUILayout.Width(Screen.width/3)))
 			{
-				if(Global.SFXVolume == ok)
+				if(Global.SFXVolume == true)
 					gameObject.audio.Play();
 				if(volts>=1500)
 				{
@@ -844,7 +837,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		GUILayout.EndArea();
 		if(GUI.Button(new Rect(Screen.width - btnWidth-paddingX, Screen.height - btnHeight-paddingY, btnWidth, btnHeight),"BACK"))
 		{	
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			mousePos = 0;
 			selectChapter = false;
@@ -864,7 +857,6 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 	
 	public virtual void SelectLevel()
 	{
-		var ok=true;
 		if(ExtraFunctions.OK)
 			GUI.enabled=false;
 		else
@@ -891,7 +883,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 			{
 					if(GUILayout.Button(i.ToString(),levelComplete,GUILayout.Width(Screen.width/8), GUILayout.Height(Screen.height/6)))
 					{
-						if(Global.SFXVolume == ok)
+						if(Global.SFXVolume == true)
 							gameObject.audio.Play();
 						Global.triesPerLevel=0;
 						Application.LoadLevel(i);
@@ -902,7 +894,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 				{
 					if(GUILayout.Button(i.ToString(),levelOpen,GUILayout.Width(Screen.width/8), GUILayout.Height(Screen.height/6)))
 					{
-						if(Global.SFXVolume == ok)
+						if(Global.SFXVolume == true)
 							gameObject.audio.Play();
 						Global.triesPerLevel=0;
 						Application.LoadLevel(i);
@@ -912,7 +904,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 				{
 					if(GUILayout.Button(i.ToString(),levelLocked,GUILayout.Width(Screen.width/8), GUILayout.Height(Screen.height/6)))
 					{
-						if(Global.SFXVolume == ok)
+						if(Global.SFXVolume == true)
 							gameObject.audio.Play();
 						ExtraFunctions.OK=true;
 						ExtraFunctions.mesaj="LEVEL "+ i + " LOCKED";
@@ -933,7 +925,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 			{
 					if(GUILayout.Button((i+1).ToString(),levelComplete,GUILayout.Width(Screen.width/8), GUILayout.Height(Screen.height/6)))
 					{
-						if(Global.SFXVolume == ok)
+						if(Global.SFXVolume == true)
 							gameObject.audio.Play();
 						Global.triesPerLevel=0;
 						Application.LoadLevel(i+1);
@@ -944,7 +936,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 				{
 					if(GUILayout.Button((i+1).ToString(),levelOpen,GUILayout.Width(Screen.width/8), GUILayout.Height(Screen.height/6)))
 					{
-						if(Global.SFXVolume == ok)
+						if(Global.SFXVolume == true)
 							gameObject.audio.Play();
 						Global.triesPerLevel=0;
 						Application.LoadLevel(i+1);
@@ -954,7 +946,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 				{
 					if(GUILayout.Button((i+1).ToString(),levelLocked,GUILayout.Width(Screen.width/8), GUILayout.Height(Screen.height/6)))
 					{
-						if(Global.SFXVolume == ok)
+						if(Global.SFXVolume == true)
 							gameObject.audio.Play();
 						ExtraFunctions.OK=true;
 						ExtraFunctions.mesaj="LEVEL "+ (i+1) + " LOCKED";
@@ -974,7 +966,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 			{
 					if(GUILayout.Button((i+2).ToString(),levelComplete,GUILayout.Width(Screen.width/8), GUILayout.Height(Screen.height/6)))
 					{
-						if(Global.SFXVolume == ok)
+						if(Global.SFXVolume == true)
 							gameObject.audio.Play();
 						Global.triesPerLevel=0;
 						Application.LoadLevel(i+2);
@@ -985,7 +977,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 				{
 					if(GUILayout.Button((i+2).ToString(),levelOpen,GUILayout.Width(Screen.width/8), GUILayout.Height(Screen.height/6)))
 					{
-						if(Global.SFXVolume == ok)
+						if(Global.SFXVolume == true)
 							gameObject.audio.Play();
 						Global.triesPerLevel=0;
 						Application.LoadLevel(i+2);
@@ -995,7 +987,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 				{
 					if(GUILayout.Button((i+2).ToString(),levelLocked,GUILayout.Width(Screen.width/8), GUILayout.Height(Screen.height/6)))
 					{
-						if(Global.SFXVolume == ok)
+						if(Global.SFXVolume == true)
 							gameObject.audio.Play();
 						ExtraFunctions.OK=true;
 						ExtraFunctions.mesaj="LEVEL "+ (i+2) + " LOCKED";
@@ -1015,7 +1007,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 			{
 					if(GUILayout.Button((i+3).ToString(),levelComplete,GUILayout.Width(Screen.width/8), GUILayout.Height(Screen.height/6)))
 					{
-						if(Global.SFXVolume == ok)
+						if(Global.SFXVolume == true)
 							gameObject.audio.Play();
 						Global.triesPerLevel=0;
 						Application.LoadLevel(i+3);
@@ -1026,7 +1018,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 				{
 					if(GUILayout.Button((i+3).ToString(),levelOpen,GUILayout.Width(Screen.width/8), GUILayout.Height(Screen.height/6)))
 					{
-						if(Global.SFXVolume == ok)
+						if(Global.SFXVolume == true)
 							gameObject.audio.Play();
 						Global.triesPerLevel=0;
 						Application.LoadLevel(i+3);
@@ -1036,7 +1028,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 				{
 					if(GUILayout.Button((i+3).ToString(),levelLocked,GUILayout.Width(Screen.width/8), GUILayout.Height(Screen.height/6)))
 					{
-						if(Global.SFXVolume == ok)
+						if(Global.SFXVolume == true)
 							gameObject.audio.Play();
 						ExtraFunctions.OK=true;
 						ExtraFunctions.mesaj="LEVEL "+ (i+3) + " LOCKED";
@@ -1056,7 +1048,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 			{
 					if(GUILayout.Button((i+4).ToString(),levelComplete,GUILayout.Width(Screen.width/8), GUILayout.Height(Screen.height/6)))
 					{
-						if(Global.SFXVolume == ok)
+						if(Global.SFXVolume == true)
 							gameObject.audio.Play();
 						Global.triesPerLevel=0;
 						Application.LoadLevel(i+4);
@@ -1067,7 +1059,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 				{
 					if(GUILayout.Button((i+4).ToString(),levelOpen,GUILayout.Width(Screen.width/8), GUILayout.Height(Screen.height/6)))
 					{
-						if(Global.SFXVolume == ok)
+						if(Global.SFXVolume == true)
 							gameObject.audio.Play();
 						Global.triesPerLevel=0;
 						Application.LoadLevel(i+4);
@@ -1077,7 +1069,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 				{
 					if(GUILayout.Button((i+4).ToString(),levelLocked,GUILayout.Width(Screen.width/8), GUILayout.Height(Screen.height/6)))
 					{
-						if(Global.SFXVolume == ok)
+						if(Global.SFXVolume == true)
 							gameObject.audio.Play();
 						ExtraFunctions.OK=true;
 						ExtraFunctions.mesaj="LEVEL "+ (i+4) + " LOCKED";
@@ -1093,7 +1085,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		GUILayout.EndArea();	
 		if(GUI.Button(new Rect(Screen.width - btnWidth-paddingX, Screen.height - btnHeight-paddingY, btnWidth, btnHeight),"BACK"))
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			selectLevel = false;
 			selectChapter = true;
@@ -1101,7 +1093,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		
 		if(GUI.Button(new Rect(paddingX, Screen.height - btnHeight-paddingY, btnWidth, btnHeight),"Menu"))
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			selectLevel = false;
 			start = true;
@@ -1112,7 +1104,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		if(OK==true)
 		if(GUI.Button(new Rect(Screen.width/2-Screen.width/8,Screen.height/2-Screen.height/16,Screen.width/4,btnHeight),"This is an undone level"))
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			OK=false;
 		}
@@ -1121,14 +1113,13 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 	
 	public virtual void Options()
 	{
-		var ok=true;
 		GUILayout.BeginArea(new Rect(Screen.width/2-Screen.width/5,paddingY,Screen.width/2.5f,Screen.height-btnHeight-paddingY*2));
 		btnSkin.font = font2;
 		
 		GUILayout.FlexibleSpace();
 		if(GUILayout.Button("Music " + onM, GUILayout.Width(Screen.width/2.5f),GUILayout.Height(btnHeight)))
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			if(Global.MVolume == true)
 			{
@@ -1149,7 +1140,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		
 		if(GUILayout.Button("SFX Volume " + onSFX, GUILayout.Width(Screen.width/2.5f),GUILayout.Height(btnHeight)))
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			if(Global.SFXVolume == true)
 			{
@@ -1171,7 +1162,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		
 		if(GUILayout.Button("Vibration " + onVib, GUILayout.Width(Screen.width/2.5f),GUILayout.Height(btnHeight)))
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			if(Global.vibrate == true)
 			{
@@ -1193,7 +1184,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		
 		if(GUILayout.Button("Difficulty",GUILayout.Width(Screen.width/2.5f),GUILayout.Height(btnHeight)))
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			options = false;
 			dificulty = true;
@@ -1203,7 +1194,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		
 		if(GUI.Button(new Rect(Screen.width - btnWidth-paddingX, Screen.height - btnHeight-paddingY, btnWidth, btnHeight),"BACK"))
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			options = false;
 			start = true;
@@ -1211,7 +1202,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		
 		if(GUI.Button(new Rect(paddingX,Screen.height-btnHeight-paddingY,Screen.width/15,btnHeight),"",infoStyle))
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			options = false;
 			info = true;
@@ -1219,7 +1210,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		
 		if(GUI.Button(new Rect(paddingX*2+Screen.width/15,Screen.height-btnHeight-paddingY,Screen.width/15,btnHeight),"",helpStyle))
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			options = false;
 			help = true;
@@ -1229,7 +1220,6 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 	//More Difficult
 	public virtual void SelectDificulty()
 	{
-		var ok=true;
 		rectRStyle.font = font2;
 		GUILayout.BeginArea(new Rect(Screen.width/2 - Screen.width/10, paddingY, Screen.width/5, Screen.height-btnHeight-paddingY*2));
 		GUILayout.FlexibleSpace();
@@ -1238,7 +1228,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		else
 			if(GUILayout.Button("Easy", GUILayout.Width(btnWidth), GUILayout.Height(btnHeight)))
 			{
-				if(Global.SFXVolume == ok)
+				if(Global.SFXVolume == true)
 					gameObject.audio.Play();
 				Global.speed = Speed.MIN_SPEED;
 				PlayerPrefs.SetInt ("Dificulty Level", Global.speed);
@@ -1252,7 +1242,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		else
 			if(GUILayout.Button("Normal", GUILayout.Width(btnWidth), GUILayout.Height(btnHeight)))
 			{
-				if(Global.SFXVolume == ok)
+				if(Global.SFXVolume == true)
 					gameObject.audio.Play();
 				Global.speed = Speed.MED_SPEED;
 				PlayerPrefs.SetInt ("Dificulty Level", Global.speed);
@@ -1265,7 +1255,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		else
 			if(GUILayout.Button("Hard", GUILayout.Width(btnWidth), GUILayout.Height(btnHeight)))
 			{
-				if(Global.SFXVolume == ok)
+				if(Global.SFXVolume == true)
 					gameObject.audio.Play();
 				Global.speed = Speed.MAX_SPEED;
 				PlayerPrefs.SetInt ("Dificulty Level", Global.speed);
@@ -1278,7 +1268,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		
 		if(GUI.Button(new Rect(Screen.width - btnWidth-paddingX, Screen.height - btnHeight-paddingY, btnWidth, btnHeight),"BACK"))
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			dificulty = false;
 			options = true;
@@ -1287,7 +1277,6 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 	
 	public virtual void HelpScreen()
 	{
-		var ok=true;
 		Color guiColor;
 		guiColor = GUI.color;
 		guiColor.a=0.75f;
@@ -1313,7 +1302,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		GUILayout.Width(Screen.width), GUILayout.Height(Screen.height-Screen.height/5)))
 		
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			help = false;
 			options = true;
@@ -1326,7 +1315,6 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 	
 	public virtual void Info()
 	{
-		var ok=true;
 		Color guiColor;
 		guiColor = GUI.color;
 		guiColor.a=0.75f;
@@ -1353,7 +1341,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		GUILayout.Width(Screen.width), GUILayout.Height(Screen.height-Screen.height/5)))
 		
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			info = false;
 			options = true;
@@ -1371,7 +1359,6 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 	
 	public virtual void Shop()
 	{
-		var ok=true;
 		Color guiColor;
 		if(bought)
 		{
@@ -1434,7 +1421,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		btnSkin.font = font0;
 		if(GUILayout.Button("Ball Shop",GUILayout.Width(btnWidth),GUILayout.Height(btnHeight)))
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			shop = false;
 			shopBall = true;
@@ -1458,7 +1445,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		GUILayout.FlexibleSpace();
 		if(GUILayout.Button(Global.SetIntToString(500) + " Volts", GUILayout.Width(btnWidth), GUILayout.Height(btnHeight)))
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			
 			if(volts>=500)
@@ -1483,7 +1470,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		{
 			if(GUILayout.Button(Global.SetIntToString(4000) + " Volts", GUILayout.Width(btnWidth), GUILayout.Height(btnHeight)))
 			{
-				if(Global.SFXVolume == ok)
+				if(Global.SFXVolume == true)
 					gameObject.audio.Play();
 				if(volts>=4000)
 				{
@@ -1534,9 +1521,9 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		GUILayout.FlexibleSpace();
 		if(GUILayout.Button(" 0,99 $ ",GUILayout.Width(btnWidth),GUILayout.Height(btnHeight)))
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
-			x = "5000v";
+			productId = "5000v";
 			ExtraFunctions.mesaj = "Would you like\nto buy 5000 Volts\nfor 0,99 $ ?";
 			ExtraFunctions.buying = true;
 			ExtraFunctions.product = 0;
@@ -1545,9 +1532,9 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		GUILayout.FlexibleSpace();
 		if(GUILayout.Button(" 1,99 $ ",GUILayout.Width(btnWidth),GUILayout.Height(btnHeight)))
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
-			x = "20000v";
+			productId = "20000v";
 			ExtraFunctions.mesaj = "Would you like\nto buy 20000 Volts\nfor 1,99 $ ?";
 			ExtraFunctions.buying = true;
 			ExtraFunctions.product = 0;
@@ -1556,9 +1543,9 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		GUILayout.FlexibleSpace();
 		if(GUILayout.Button(" 2,99 $ ",GUILayout.Width(btnWidth),GUILayout.Height(btnHeight)))
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
-			x = "50000v";
+			productId = "50000v";
 			ExtraFunctions.mesaj = "Would you like\nto buy 50000 Volts\nfor 2,99 $ ?";
 			ExtraFunctions.buying = true;
 			ExtraFunctions.product = 0;
@@ -1570,7 +1557,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		{
 			try
 			{
-				IABAndroid.purchaseProduct(x);
+				IABAndroid.purchaseProduct(productId);
 			}
 			catch(System.Exception e)
 			{
@@ -1593,7 +1580,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		if(GUI.Button(new Rect(Screen.width - btnWidth-paddingX, Screen.height - btnHeight-paddingY, btnWidth, btnHeight),"BACK"))
 		{
 			
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			shop = false;
 			start = true;
@@ -1611,7 +1598,6 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 	
 	public virtual void ShopBall()
 	{
-		var ok=true;
 		Color guiColor;
 		if(ExtraFunctions.OK)
 			GUI.enabled=false;
@@ -1650,7 +1636,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		else
 			if(GUI.Button(new Rect(Camera.main.WorldToScreenPoint(ballAll[0].transform.position).x - bBtnWidth/2, Screen.height - Camera.main.WorldToScreenPoint(ballAll[0].transform.position).y - bBtnHeight/2, bBtnWidth, bBtnHeight),NameBall("Lamp") +"\n\n" + Context("Set Default") ,frameLess))
 			{
-				if(Global.SFXVolume == ok)
+				if(Global.SFXVolume == true)
 					gameObject.audio.Play();
 				ballCurrNr = 0;
 				Global.shieldLevel = 0;
@@ -1665,7 +1651,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		{
 			if(GUI.Button(new Rect(Camera.main.WorldToScreenPoint(ballAll[1].transform.position).x - bBtnWidth/2, Screen.height - Camera.main.WorldToScreenPoint(ballAll[1].transform.position).y - bBtnHeight/2, bBtnWidth, bBtnHeight),NameBall("FUSION") + "\n\n" + Context("500 Volts") ,frameLess))
 			{
-				if(Global.SFXVolume == ok)
+				if(Global.SFXVolume == true)
 					gameObject.audio.Play();
 				if(volts >= 500)
 				{
@@ -1696,7 +1682,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 			else
 				if(GUI.Button(new Rect(Camera.main.WorldToScreenPoint(ballAll[1].transform.position).x - bBtnWidth/2, Screen.height - Camera.main.WorldToScreenPoint(ballAll[1].transform.position).y - bBtnHeight/2, bBtnWidth, bBtnHeight),NameBall("FUSION") +"\n\n" + Context("Set Default") ,frameLess))
 				{
-					if(Global.SFXVolume == ok)
+					if(Global.SFXVolume == true)
 						gameObject.audio.Play();
 					ballCurrNr = 1;
 					Global.energyLevel = 34;
@@ -1714,7 +1700,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		{
 			if(GUI.Button(new Rect(Camera.main.WorldToScreenPoint(ballAll[2].transform.position).x - bBtnWidth/2, Screen.height - Camera.main.WorldToScreenPoint(ballAll[2].transform.position).y - bBtnHeight/2, bBtnWidth, bBtnHeight),NameBall("COOPER") + "\n\n" + Context("1000 Volts") ,frameLess))
 			{
-				if(Global.SFXVolume == ok)
+				if(Global.SFXVolume == true)
 					gameObject.audio.Play();
 				if(volts >= 1000)
 				{
@@ -1745,7 +1731,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 			else
 				if(GUI.Button(new Rect(Camera.main.WorldToScreenPoint(ballAll[2].transform.position).x - bBtnWidth/2, Screen.height - Camera.main.WorldToScreenPoint(ballAll[2].transform.position).y - bBtnHeight/2, bBtnWidth, bBtnHeight),NameBall("COOPER") +"\n\n" + Context("Set Default") ,frameLess))
 				{
-					if(Global.SFXVolume == ok)
+					if(Global.SFXVolume == true)
 						gameObject.audio.Play();
 					ballCurrNr = 2;
 					Global.shieldLevel = 0.1f;
@@ -1764,7 +1750,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		{
 			if(GUI.Button(new Rect(Camera.main.WorldToScreenPoint(ballAll[3].transform.position).x - bBtnWidth/2, Screen.height - Camera.main.WorldToScreenPoint(ballAll[3].transform.position).y - bBtnHeight/2, bBtnWidth, bBtnHeight),NameBall("STORM") + "\n\n" + Context("1500 Volts") ,frameLess))
 			{
-				if(Global.SFXVolume == ok)
+				if(Global.SFXVolume == true)
 					gameObject.audio.Play();
 				if(volts >= 1500)
 				{
@@ -1795,7 +1781,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 			else
 				if(GUI.Button(new Rect(Camera.main.WorldToScreenPoint(ballAll[3].transform.position).x - bBtnWidth/2, Screen.height - Camera.main.WorldToScreenPoint(ballAll[3].transform.position).y - bBtnHeight/2, bBtnWidth, bBtnHeight),NameBall("STORM") +"\n\n" + Context("Set Default") ,frameLess))
 				{
-					if(Global.SFXVolume == ok)
+					if(Global.SFXVolume == true)
 						gameObject.audio.Play();
 					ballCurrNr = 3;
 					Global.energyLevel = 41;
@@ -1815,7 +1801,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		{
 			if(GUI.Button(new Rect(Camera.main.WorldToScreenPoint(ballAll[4].transform.position).x - bBtnWidth/2, Screen.height - Camera.main.WorldToScreenPoint(ballAll[4].transform.position).y - bBtnHeight/2, bBtnWidth, bBtnHeight),NameBall("ROBOT") + "\n\n" + Context("2500 Volts") ,frameLess))
 			{
-				if(Global.SFXVolume == ok)
+				if(Global.SFXVolume == true)
 					gameObject.audio.Play();
 				if(volts >= 2500)
 				{
@@ -1846,7 +1832,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 			else
 				if(GUI.Button(new Rect(Camera.main.WorldToScreenPoint(ballAll[4].transform.position).x - bBtnWidth/2, Screen.height - Camera.main.WorldToScreenPoint(ballAll[4].transform.position).y - bBtnHeight/2, bBtnWidth, bBtnHeight),NameBall("ROBOT") +"\n\n" + Context("Set Default") ,frameLess))
 				{
-					if(Global.SFXVolume == ok)
+					if(Global.SFXVolume == true)
 						gameObject.audio.Play();
 					ballCurrNr = 4;
 					Global.energyLevel = 45;
@@ -1863,7 +1849,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		{
 			if(GUI.Button(new Rect(Camera.main.WorldToScreenPoint(ballAll[5].transform.position).x - bBtnWidth/2, Screen.height - Camera.main.WorldToScreenPoint(ballAll[5].transform.position).y - bBtnHeight/2, bBtnWidth, bBtnHeight),NameBall("GENERATOR") + "\n\n" + Context("3000 Volts") ,frameLess))
 			{
-				if(Global.SFXVolume == ok)
+				if(Global.SFXVolume == true)
 					gameObject.audio.Play();
 				if(volts >= 3000)
 				{
@@ -1894,7 +1880,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 			else
 				if(GUI.Button(new Rect(Camera.main.WorldToScreenPoint(ballAll[5].transform.position).x - bBtnWidth/2, Screen.height - Camera.main.WorldToScreenPoint(ballAll[5].transform.position).y - bBtnHeight/2, bBtnWidth, bBtnHeight),NameBall("GENERATOR") +"\n\n" + Context("Set Default") ,frameLess))
 				{
-					if(Global.SFXVolume == ok)
+					if(Global.SFXVolume == true)
 						gameObject.audio.Play();
 					ballCurrNr = 5;
 					Global.energyLevel = 49;
@@ -1914,7 +1900,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 			
 			if(GUI.Button(new Rect(Camera.main.WorldToScreenPoint(ballAll[6].transform.position).x - bBtnWidth/2, Screen.height - Camera.main.WorldToScreenPoint(ballAll[6].transform.position).y - bBtnHeight/2, bBtnWidth, bBtnHeight),NameBall("TESLA") + "\n\n" + Context("4000 Volts") ,frameLess))
 			{
-				if(Global.SFXVolume == ok)
+				if(Global.SFXVolume == true)
 					gameObject.audio.Play();
 				if(volts >= 4000)
 				{
@@ -1945,7 +1931,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 			else
 				if(GUI.Button(new Rect(Camera.main.WorldToScreenPoint(ballAll[6].transform.position).x - bBtnWidth/2, Screen.height - Camera.main.WorldToScreenPoint(ballAll[6].transform.position).y - bBtnHeight/2, bBtnWidth, bBtnHeight),NameBall("TESLA") +"\n\n" + Context("Set Default") ,frameLess))
 				{
-					if(Global.SFXVolume == ok)
+					if(Global.SFXVolume == true)
 						gameObject.audio.Play();
 					ballCurrNr = 6;
 					Global.energyLevel = 53;
@@ -1963,7 +1949,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		{
 			if(GUI.Button(new Rect(Camera.main.WorldToScreenPoint(ballAll[7].transform.position).x - bBtnWidth/2, Screen.height - Camera.main.WorldToScreenPoint(ballAll[7].transform.position).y - bBtnHeight/2, bBtnWidth, bBtnHeight),NameBall("PROTOTYPE") + "\n\n" + Context("4500 Volts") ,frameLess))
 			{
-				if(Global.SFXVolume == ok)
+				if(Global.SFXVolume == true)
 					gameObject.audio.Play();
 				if(volts >= 4500)
 				{
@@ -1995,7 +1981,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 			else
 				if(GUI.Button(new Rect(Camera.main.WorldToScreenPoint(ballAll[7].transform.position).x - bBtnWidth/2, Screen.height - Camera.main.WorldToScreenPoint(ballAll[7].transform.position).y - bBtnHeight/2, bBtnWidth, bBtnHeight),NameBall("PROTOTYPE") +"\n\n" + Context("Set Default") ,frameLess))
 				{
-					if(Global.SFXVolume == ok)
+					if(Global.SFXVolume == true)
 						gameObject.audio.Play();
 					ballCurrNr = 7;
 					Global.energyLevel = 56;
@@ -2013,7 +1999,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		{
 			if(GUI.Button(new Rect(Camera.main.WorldToScreenPoint(ballAll[8].transform.position).x - bBtnWidth/2, Screen.height - Camera.main.WorldToScreenPoint(ballAll[8].transform.position).y - bBtnHeight/2, bBtnWidth, bBtnHeight),NameBall("LIGHTNING") + "\n\n" + Context("5000 Volts") ,frameLess))
 			{
-				if(Global.SFXVolume == ok)
+				if(Global.SFXVolume == true)
 					gameObject.audio.Play();
 				if(volts >= 5000)
 				{
@@ -2044,7 +2030,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 			else
 				if(GUI.Button(new Rect(Camera.main.WorldToScreenPoint(ballAll[8].transform.position).x - bBtnWidth/2, Screen.height - Camera.main.WorldToScreenPoint(ballAll[8].transform.position).y - bBtnHeight/2, bBtnWidth, bBtnHeight),NameBall("LIGHTNING") +"\n\n" + Context("Set Default") ,frameLess))
 				{
-					if(Global.SFXVolume == ok)
+					if(Global.SFXVolume == true)
 						gameObject.audio.Play();
 					ballCurrNr = 8;
 					Global.energyLevel = 60;
@@ -2067,7 +2053,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		
 		if(GUI.Button(new Rect(Screen.width - btnWidth-paddingX, Screen.height - btnHeight-paddingY, btnWidth, btnHeight),"BACK"))
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			shopBall = false;
 			shop = true;
@@ -2091,7 +2077,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		
 		if(GUI.Button(new Rect(paddingX, Screen.height - btnHeight-paddingY, btnWidth, btnHeight),"Menu"))
 		{
-			if(Global.SFXVolume == ok)
+			if(Global.SFXVolume == true)
 				gameObject.audio.Play();
 			shopBall = false;
 			start = true;
@@ -2118,12 +2104,12 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		frameLess.padding.left = -Screen.width/26;
 	} // void ShopBall()
 	
-	public virtual string NameBall(string a)
+	public virtual string NameBall(string ballName)
 	{
 		frameLess.normal.textColor = Color.yellow;
 		frameLess.active.textColor = Color.yellow;
 		
-		return a;
+		return ballName;
 	}
 	
 	public virtual string Context(string s)
@@ -2350,7 +2336,7 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		else
 			GUI.enabled=true;
 		
-		if(!(Time.timeSinceLevelLoad<=0.5))
+		if(Time.timeSinceLevelLoad>0.5)
 		{
 			GUI.Box(new Rect(Screen.width/2-Screen.width/2.5f,Screen.height/2-Screen.height/4*Global.AR,Screen.width/1.25f,Screen.height/2*Global.AR),"");
 			GUILayout.BeginArea(new Rect(Screen.width/2-Screen.width/2.5f,Screen.height/2-Screen.height/4*Global.AR,Screen.width/1.25f,Screen.height/2*Global.AR));
@@ -2535,9 +2521,9 @@ public class PowerUpDemo123Fixed : MonoBehaviour
 		}
 	}
 	
-	public virtual void GetOfferFields (string offerLink)
+	public virtual void GetOfferFields (string text)
 	{
-		string[] words = offerLink.Split("$"[0]);
+		string[] words = text.Split('$');
 		if(words.Length > 6)
 		{
 			offerId = words[0];
