@@ -223,19 +223,18 @@ public class InGameGUI1 : MonoBehaviour
 
 	public void OnGUI()
 	{
-		InGameGUI1 gui = this;
 		if (Global.win)
 		{
-			gui.Win();
+			Win();
 			this.LevelTable();
 		}
 		if (Global.lose)
 		{
-			gui.Lose();
+			Lose();
 		}
 		if (!Global.win && !Global.lose && !Global.pause && !start)
 		{
-			gui.PauseMenu();
+			PauseMenu();
 			if (!Global.win && !start)
 			{
 				font.font = font3;
@@ -245,32 +244,32 @@ public class InGameGUI1 : MonoBehaviour
 		}
 		if (Global.pause)
 		{
-			gui.InGameMenu();
+			InGameMenu();
 		}
 		if (start)
 		{
-			gui.GameStart();
+			GameStart();
 		}
 		if (cDown)
 		{
-			gui.CountDown();
+			CountDown();
 		}
 		if (!Global.pause && !Global.lose && !Global.win)
 		{
 			GUI.Label(new Rect(Screen.width / 2 - Screen.width / 3 - 22.5f, Screen.height - Screen.height / 13 - 5, Screen.width / 1.5f + 45, Screen.height / 20 + 10), string.Empty, hud);
-			if (!(Control1.energy - Global.energyNeeded >= 0))
+			if (Control1.energy - Global.energyNeeded < 0)
 			{
 				GUI.color = Color.red;
 			}
 			else
 			{
-				if (!(Control1.energy - Global.energyNeeded <= 2) && !(Control1.energy - Global.energyNeeded > 4))
+				if (Control1.energy - Global.energyNeeded > 2 && Control1.energy - Global.energyNeeded <= 4)
 				{
 					GUI.color = Color.yellow;
 				}
 				else
 				{
-					if (!(Control1.energy - Global.energyNeeded < 5))
+					if (Control1.energy - Global.energyNeeded >= 5)
 					{
 						GUI.color = Color.green;
 					}
@@ -339,9 +338,7 @@ public class InGameGUI1 : MonoBehaviour
 
 	public void Energy()
 	{
-		int a = Global.speed;
-		int b = Global.distance;
-		Global.energyNeeded = Mathf.Abs(b / a);
+		Global.energyNeeded = Mathf.Abs(Global.distance / Global.speed);
 	}
 
 	private void Lose()
@@ -670,7 +667,7 @@ public class InGameGUI1 : MonoBehaviour
 		Color blinkColor = GUI.color;
 		blinkColor.a = 1;
 		GUI.color = blinkColor;
-		if (!(Time.timeSinceLevelLoad % 0.5f <= 0) && !(Time.timeSinceLevelLoad % 0.5f >= 0.25f))
+		if (Time.timeSinceLevelLoad % 0.5f > 0 && Time.timeSinceLevelLoad % 0.5f < 0.25f)
 		{
 			blinkColor = GUI.color;
 			blinkColor.a = 0.25f;
@@ -683,7 +680,7 @@ public class InGameGUI1 : MonoBehaviour
 		blinkColor = GUI.color;
 		blinkColor.a = 1;
 		GUI.color = blinkColor;
-		if (!(Time.timeSinceLevelLoad < 3))
+		if (Time.timeSinceLevelLoad >= 3)
 		{
 			if (play)
 			{
@@ -711,14 +708,14 @@ public class InGameGUI1 : MonoBehaviour
 			hScore = true;
 			if (!Global.OFOn)
 			{
-				OpenFeint.SubmitHighScore((long)Global.highScore, string.Empty, LeaderboardId, true);
+				OpenFeint.SubmitHighScore(Global.highScore, string.Empty, LeaderboardId, true);
 			}
 		}
 	}
 
 	public void Calibrate()
 	{
-		if (!(Time.timeSinceLevelLoad <= 2.8f) && !(Time.timeSinceLevelLoad > 3))
+		if (Time.timeSinceLevelLoad > 2.8f && Time.timeSinceLevelLoad <= 3)
 		{
 			Global.calibVar = Input.acceleration.y;
 		}
@@ -1072,26 +1069,26 @@ public class InGameGUI1 : MonoBehaviour
 
 	public void CheckStars()
 	{
-		int a = 0;
+		int maxScore = 0;
 		if (Global.speed == Speed.MIN_SPEED)
 		{
-			a = Global.maxScore[Application.loadedLevel - 1];
+			maxScore = Global.maxScore[Application.loadedLevel - 1];
 		}
 		else
 		{
 			if (Global.speed == Speed.MED_SPEED)
 			{
-				a = Global.maxScore[Application.loadedLevel - 1] + 1000;
+				maxScore = Global.maxScore[Application.loadedLevel - 1] + 1000;
 			}
 			else
 			{
 				if (Global.speed == Speed.MAX_SPEED)
 				{
-					a = Global.maxScore[Application.loadedLevel - 1] + 2000;
+					maxScore = Global.maxScore[Application.loadedLevel - 1] + 2000;
 				}
 			}
 		}
-		if (Global.score[Application.loadedLevel - 1] >= a)
+		if (Global.score[Application.loadedLevel - 1] >= maxScore)
 		{
 			GUILayout.BeginHorizontal();
 			GUILayout.FlexibleSpace();
@@ -1130,7 +1127,7 @@ public class InGameGUI1 : MonoBehaviour
 		}
 		else
 		{
-			if (Global.score[Application.loadedLevel - 1] < a && !(Global.score[Application.loadedLevel - 1] < a * 0.8f))
+			if (Global.score[Application.loadedLevel - 1] < maxScore && Global.score[Application.loadedLevel - 1] >= maxScore * 0.8f)
 			{
 				GUILayout.BeginHorizontal();
 				GUILayout.FlexibleSpace();
@@ -1162,7 +1159,7 @@ public class InGameGUI1 : MonoBehaviour
 			}
 			else
 			{
-				if (!(Global.score[Application.loadedLevel - 1] >= a * 0.8f))
+				if (Global.score[Application.loadedLevel - 1] < maxScore * 0.8f)
 				{
 					GUILayout.BeginHorizontal();
 					GUILayout.FlexibleSpace();
