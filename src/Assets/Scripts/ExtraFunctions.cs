@@ -1,5 +1,4 @@
 using UnityEngine;
-using q = PowerUpDemo123Fixed;
 
 public class ExtraFunctions : MonoBehaviour {
 
@@ -101,19 +100,19 @@ public class ExtraFunctions : MonoBehaviour {
 				{
 					if(prodS)
 					{
-						q.price = priceArray[q.prodID];
+						PowerUpDemo123Fixed.price = priceArray[PowerUpDemo123Fixed.prodID];
 						if(prodList[product].name != "volts" && prodList[product].name != "Quit" && prodList[product].name != "Level")
 						Playtomic.Log.CustomMetric(prodList[product].name);
 					}
 						
 					if(ballS)
 					{
-						q.price = priceArray[q.ballNr];
+						PowerUpDemo123Fixed.price = priceArray[PowerUpDemo123Fixed.ballNr];
 						if(prodList[product].name != "volts" && prodList[product].name != "Quit" && prodList[product].name != "Level")
 						Playtomic.Log.CustomMetric(prodList[product].name);
 					}
 
-					q.purchased = true;
+					PowerUpDemo123Fixed.purchased = true;
 					ballS = false;
 					prodS = false;
 				}
@@ -174,7 +173,7 @@ public class ExtraFunctions : MonoBehaviour {
 				audio.Play();
 				
 				buying = false;
-				q.buy = true;
+				PowerUpDemo123Fixed.buy = true;
 			}
 			
 			GUILayout.FlexibleSpace();
@@ -195,7 +194,7 @@ public class ExtraFunctions : MonoBehaviour {
 
 		if(IABAndroidEventListener.bought == true)
 		{
-			q.bought = true;
+			PowerUpDemo123Fixed.bought = true;
 
 			GUI.Box (new Rect (Screen.width/2-Screen.width/4, Screen.height/2-Screen.height/4*Global.AR, 
 				               Screen.width/2, Screen.height/2*Global.AR), string.Empty, frameStyle);
